@@ -221,4 +221,12 @@ namespace AutoFileRenamer.Etc
             }
         }
     }
+
+    /// <summary>
+    /// The cause of a failed pair, stored as int in _NotRename_Error_Cause.
+    /// </summary>
+    public enum Error_Causes
+    {
+        NO_FILE, ANOTHER_FILE_EXIST, READONLY_FILE, OTHER_UNATTENDED
+    }
 }

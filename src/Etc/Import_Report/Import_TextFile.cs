@@ -72,12 +72,12 @@ namespace AutoFileRenamer.Etc.Import_Report
 
                     while (sr.EndOfStream == false)
                     {
-                        // Each pair line must contain '?'. Without it, result[1] throws, and pairs
-                        // already added stay in the lists.
+                        // Each pair line must contain '?'. Without it, result[1] throws before
+                        // either half is added, so the lists stay equal and pairs already added stay.
                         string[] result = sr.ReadLine().Split('?');
 
-                        fileinfo_list._Src_PathFilename.Add(result[0]);
                         fileinfo_list._Dest_PathFilename.Add(result[1]);
+                        fileinfo_list._Src_PathFilename.Add(result[0]);
                     }
                 }
             }
