@@ -84,7 +84,10 @@ namespace AutoFileRenamer.Etc
                             continue;
                         }
 
-                        if (File.Exists(main_window._FileInfo_List._Dest_PathFilename[i]) == true)
+                        // A destination that differs from the source only in letter case names the
+                        // source itself on a case-insensitive file system, so it is not another file.
+                        if (File.Exists(main_window._FileInfo_List._Dest_PathFilename[i]) == true
+                            && string.Equals(Path.GetFullPath(main_window._FileInfo_List._Src_PathFilename[i]), Path.GetFullPath(main_window._FileInfo_List._Dest_PathFilename[i]), StringComparison.OrdinalIgnoreCase) == false)
                         {
                             _NotRename_Src_Path_Filename.Add(main_window._FileInfo_List._Src_PathFilename[i]);
                             _NotRename_Dest_Path_Filename.Add(main_window._FileInfo_List._Dest_PathFilename[i]);
@@ -110,8 +113,8 @@ namespace AutoFileRenamer.Etc
 
 
                         // The read-only flag is cleared before File.Move and set again on the
-                        // moved file. The file is renamed while writable and stays read-only
-                        // afterwards.
+                        // moved file, or on the source when the move fails. The file is renamed
+                        // while writable and stays read-only afterwards.
                         if (is_ReadonlyFile == true)
                         {
                             ReadOnly_Attrib_Clear(main_window._FileInfo_List._Src_PathFilename[i]);
@@ -133,6 +136,12 @@ namespace AutoFileRenamer.Etc
                 }
                 catch
                 {
+                    if (is_ReadonlyFile == true && File.Exists(main_window._FileInfo_List._Src_PathFilename[i]) == true)
+                    {
+                        ReadOnly_Attrib_Set(main_window._FileInfo_List._Src_PathFilename[i]);
+                        is_ReadonlyFile = false;
+                    }
+
                     _NotRename_Src_Path_Filename.Add(main_window._FileInfo_List._Src_PathFilename[i]);
                     _NotRename_Dest_Path_Filename.Add(main_window._FileInfo_List._Dest_PathFilename[i]);
                     _NotRename_Error_Cause.Add((int)Error_Causes.OTHER_UNATTENDED);
@@ -171,12 +180,12 @@ namespace AutoFileRenamer.Etc
 
         private void ReadOnly_Attrib_Clear(string pathfilename)
         {
-            File.SetAttributes(pathfilename, FileAttributes.Normal);
+            File.SetAttributes(pathfilename, File.GetAttributes(pathfilename) & ~FileAttributes.ReadOnly);
         }
 
         private void ReadOnly_Attrib_Set(string pathfilename)
         {
-            File.SetAttributes(pathfilename, FileAttributes.ReadOnly);
+            File.SetAttributes(pathfilename, File.GetAttributes(pathfilename) | FileAttributes.ReadOnly);
         }
 
         private delegate void SetValueDelegate(DependencyProperty dp, object value);
