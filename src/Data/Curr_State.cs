@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace AutoFileRenamer.Data
 {
@@ -49,7 +48,6 @@ namespace AutoFileRenamer.Data
 
         public List<string> _Dest_PathFilename;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public FileInfo_List()
         {
             _Src_PathFilename = new List<string>();

@@ -1,7 +1,6 @@
 using AutoFileRenamer.Data;
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Windows;
 using static StringResources;
 
@@ -11,7 +10,6 @@ namespace AutoFileRenamer.Data
     {
         #region ------------------------------
         #region
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Process_FolderFile()
         {
             // This call also sets Basic_DataFolder_Path, so it has to run before
@@ -20,7 +18,6 @@ namespace AutoFileRenamer.Data
             Determine_EtcFolderFile_Path();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Determine_EtcFolderFile_Path()
         {
             // Both paths are plain string concatenation with no separator added, so whatever
@@ -35,7 +32,6 @@ namespace AutoFileRenamer.Data
         /// Creates the folder only if it is missing; on failure it shows the exception in a message
         /// box and returns normally, so callers cannot tell success from failure.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Create_OneFolder(string creating_folder_path)
         {
             if (!Directory.Exists(creating_folder_path))
@@ -55,7 +51,6 @@ namespace AutoFileRenamer.Data
         /// Removes the candidate folders that were created only to test writability; any delete
         /// failure is swallowed, so a locked or in-use folder is simply left behind.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Delete_WritbleTest_FolderFile()
         {
             // --------------
@@ -131,7 +126,6 @@ namespace AutoFileRenamer.Data
         /// Save_Option_OfProgram writes, so Load_Option_OfProgram then finds no file and keeps the
         /// defaults.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Check_Version_OfProgramOptionFile()
         {
             string str_temp = "";
@@ -184,7 +178,6 @@ namespace AutoFileRenamer.Data
         /// read-only rename flag as "True" or "False". Load_Option_OfProgram reads the lines in
         /// this same order.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Save_Option_OfProgram()
         {
             try
@@ -210,7 +203,6 @@ namespace AutoFileRenamer.Data
         /// Reads back the layout written by Save_Option_OfProgram. A missing file leaves
         /// _Is_Rename_ReadonlyFile at its default of true.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Load_Option_OfProgram()
         {
             try
@@ -249,7 +241,6 @@ namespace AutoFileRenamer.Data
         /// deleted and recreated even when an earlier candidate already succeeded. Priority is root
         /// drive, then LocalAppData, then Personal, then the AutoRun location.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Determine_BasicDataFolder_Path()
         {
             // Try_To_Create_Dir_in_RootDrive
@@ -326,7 +317,6 @@ namespace AutoFileRenamer.Data
         /// Returns true only if the test folder could be recreated and a file could be written
         /// inside it. Any existing contents of the test folder are deleted first.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool Try_To_Create_Dir_in_RootDrive()
         {
             // Step 2. Try_To_Create_Dir_in_RootDrive
@@ -449,7 +439,6 @@ namespace AutoFileRenamer.Data
         /// Same probe as the root drive version, but placed under LocalApplicationData. The folder
         /// uses suffix 1716 and the file uses suffix 2268.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool Try_To_Create_Dir_in_LocalAppData()
         {
             // Step 2. Try_To_Create_Dir_in_LocalAppData
@@ -564,7 +553,6 @@ namespace AutoFileRenamer.Data
         /// Same probe placed under the Personal (Documents) folder, using the same suffixes as the
         /// LocalAppData probe.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool Try_To_Create_Dir_in_Personal()
         {
             // Step 2. Try_To_Create_Dir_in_Personal
@@ -678,7 +666,6 @@ namespace AutoFileRenamer.Data
         /// <summary>
         /// Same probe placed at fixed resource path 1752, with the probe file at 2346.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool Try_To_Create_AutoRunDir()
         {
             // Step 2. Try_To_Create_Dir
